@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Horizontal drags pan the camera along z; vertical drags zoom through field of view.

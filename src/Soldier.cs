@@ -152,6 +152,11 @@ public class Soldier : MonoBehaviour
             Destroy(gameObject, 5);
 
             audioSource.PlayOneShot(deathSound);
+
+            // Gives the point back, so a soldier bought later can take it.
+            if (targetPoint != null) {
+                targetPoint.SetFree();
+            }
         }
     }
 
