@@ -58,7 +58,7 @@ public static class Program
             if (words[0] == "click")
             {
                 Button button = target.GetComponent<Button>();
-                if (button.interactable)
+                if (button != null && button.interactable)
                 {
                     button.onClick.Invoke();
                 }

@@ -146,10 +146,10 @@ public class PlayTests
         Play.Level(1);
         Play.Do("click WorkerButton");
         Worker worker = Play.Get<Worker>();
-        Assert.True(Until(() => worker.gold.activeSelf, 5));
+        Assert.True(Until(() => worker.gold.activeInHierarchy, 5));
         Assert.Equal("House", worker.target.name);
         Assert.True(Until(() => GameStats.coins == 1240, 5));
-        Assert.False(worker.gold.activeSelf);
+        Assert.False(worker.gold.activeInHierarchy);
         Assert.Equal("Gold", worker.target.name);
         Assert.True(Until(() => GameStats.coins == 1280, 10));
     }

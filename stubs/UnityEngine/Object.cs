@@ -119,11 +119,6 @@ namespace UnityEngine
             return c;
         }
 
-        public bool activeSelf
-        {
-            get { return active; }
-        }
-
         public bool activeInHierarchy
         {
             get { return !destroyed && active && (transform.parentTransform == null || transform.parentTransform.gameObject.activeInHierarchy); }
@@ -266,7 +261,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value); }
         }
 
         public void SetParent(Transform newParent)
