@@ -49,7 +49,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Input.NextFrame();
 
-            List<MonoBehaviour> live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            MonoBehaviour[] live = Object.FindObjectsOfType<MonoBehaviour>();
             foreach (MonoBehaviour b in live)
             {
                 if (!b.started && Runs(b))
