@@ -9,6 +9,12 @@ public class LevelSelection : MonoBehaviour {
 	public static int currentLevel = 1;
 	public static int currentPage = 0;
 	
+	void Start() {
+		for (int i = 0; i < pages.Length; i++) {
+			pages[i].SetActive(i == currentPage);
+		}
+	}
+
 	public void NextPage() {
 		pages[currentPage].SetActive(false);
 		currentPage++;

@@ -236,9 +236,8 @@ public class Soldier : MonoBehaviour
         {
             if (soldier.name == name) {
                 soldier.damageUpgrade = soldier.damageUpgrade + 1;
-                // Integer division here, so the live bonus can differ from what Activate computes
-                // from the saved level.
-                soldier.upgradedDamage = soldier.upgradedDamage + soldier.damage / (soldier.damageUpgrade + 1);
+                // The same sum as Activate computes from the saved level.
+                soldier.upgradedDamage = (int)(soldier.damage + (soldier.damage / (float)(soldier.damageUpgrade + 1)) * soldier.damageUpgrade);
             }
         }
     }
@@ -257,7 +256,9 @@ public class Soldier : MonoBehaviour
             if (soldier.name == name)
             {
                 soldier.healthUpgrade = soldier.healthUpgrade + 1;
-                soldier.upgradedHealth = soldier.upgradedHealth + soldier.health / (soldier.healthUpgrade + 1);
+                // Adds what the new level's sum adds to the last one's, keeping the damage taken.
+                soldier.upgradedHealth = soldier.upgradedHealth + (int)(soldier.health + (soldier.health / (float)(soldier.healthUpgrade + 1)) * soldier.healthUpgrade)
+                        - (int)(soldier.health + (soldier.health / (float)soldier.healthUpgrade) * (soldier.healthUpgrade - 1));
             }
         }
 
@@ -277,10 +278,10 @@ public class Soldier : MonoBehaviour
             if (soldier.name == name)
             {
                 soldier.attackSpeedUpgrade = soldier.attackSpeedUpgrade + 1;
-                soldier.upgradedAttackSpeed = soldier.upgradedAttackSpeed + soldier.attackSpeed / (soldier.attackSpeedUpgrade + 1);
-                // Restarts the repeat with a 2-second base, while Activate uses a 4-second base.
+                soldier.upgradedAttackSpeed = (int)(soldier.attackSpeed + (soldier.attackSpeed / (float)(soldier.attackSpeedUpgrade + 1)) * soldier.attackSpeedUpgrade);
+                // Restarts the repeat with the same 4-second base as Activate.
                 soldier.CancelInvoke("Attack");
-                soldier.InvokeRepeating("Attack", 2.0f / soldier.upgradedAttackSpeed, 2.0f / soldier.upgradedAttackSpeed);
+                soldier.InvokeRepeating("Attack", 4.0f / soldier.upgradedAttackSpeed, 4.0f / soldier.upgradedAttackSpeed);
             }
         }
     }
@@ -299,7 +300,7 @@ public class Soldier : MonoBehaviour
             if (soldier.name == name)
             {
                 soldier.attackRangeUpgrade = soldier.attackRangeUpgrade + 1;
-                soldier.upgradedAttackRange = soldier.upgradedAttackRange + soldier.attackRange / (soldier.attackRangeUpgrade + 1);
+                soldier.upgradedAttackRange = (int)(soldier.attackRange + (soldier.attackRange / (float)(soldier.attackRangeUpgrade + 1)) * soldier.attackRangeUpgrade);
             }
         }
 

@@ -26,7 +26,10 @@ public class SoldierSpwaner : MonoBehaviour
             }
 
             // Requires a Tutorial in the scene while the tutorial is active.
-            FindObjectOfType<Tutorial>().StepForward();
+            if (GameStats.coins >= cost_swordman)
+            {
+                FindObjectOfType<Tutorial>().StepForward();
+            }
         }
 
         if (GameStats.coins >= cost_swordman)
@@ -55,7 +58,10 @@ public class SoldierSpwaner : MonoBehaviour
                 return;
             }
 
-            FindObjectOfType<Tutorial>().StepForward();
+            if (GameStats.coins >= cost_rifleman)
+            {
+                FindObjectOfType<Tutorial>().StepForward();
+            }
         }
 
         if (GameStats.coins >= cost_rifleman)
@@ -82,7 +88,10 @@ public class SoldierSpwaner : MonoBehaviour
                 return;
             }
 
-            FindObjectOfType<Tutorial>().StepForward();
+            if (GameStats.coins >= cost_spearman)
+            {
+                FindObjectOfType<Tutorial>().StepForward();
+            }
         }
 
         if (GameStats.coins >= cost_spearman)
@@ -109,7 +118,10 @@ public class SoldierSpwaner : MonoBehaviour
                 return;
             }
 
-            FindObjectOfType<Tutorial>().StepForward();
+            if (GameStats.coins >= cost_archer)
+            {
+                FindObjectOfType<Tutorial>().StepForward();
+            }
         }
 
         if (GameStats.coins >= cost_archer)
@@ -142,7 +154,10 @@ public class SoldierSpwaner : MonoBehaviour
                 return;
             }
 
-            FindObjectOfType<Tutorial>().StepForward();
+            if (GameStats.coins >= cost_labor)
+            {
+                FindObjectOfType<Tutorial>().StepForward();
+            }
         }
 
         if (GameStats.coins >= cost_labor)

@@ -180,7 +180,7 @@ public class Tower : MonoBehaviour
         Tower tower = FindObjectOfType<Tower>();
 
         tower.damageUpgrade = tower.damageUpgrade + 1;
-        tower.upgradedDamage = tower.upgradedDamage + tower.damage / (tower.damageUpgrade + 1);
+        tower.upgradedDamage = tower.damage + (tower.damage / (tower.damageUpgrade + 1)) * tower.damageUpgrade;
 
     }
 
@@ -194,7 +194,9 @@ public class Tower : MonoBehaviour
         Tower tower = FindObjectOfType<Tower>();
 
         tower.healthUpgrade = tower.healthUpgrade + 1;
-        tower.upgradedHealth = tower.upgradedHealth + tower.health / (tower.healthUpgrade + 1);
+        // Adds what the new level's sum adds to the last one's, keeping the damage taken.
+        tower.upgradedHealth = tower.upgradedHealth + (tower.health / (tower.healthUpgrade + 1)) * tower.healthUpgrade
+                - (tower.health / tower.healthUpgrade) * (tower.healthUpgrade - 1);
     }
 
     public static void UpgradeAttackSpeed()
@@ -225,7 +227,7 @@ public class Tower : MonoBehaviour
         Tower tower = FindObjectOfType<Tower>();
 
         tower.attackRangeUpgrade = tower.attackRangeUpgrade + 1;
-        tower.upgradedAttackRange = tower.upgradedAttackRange + tower.attackRange / (tower.attackRangeUpgrade + 1);
+        tower.upgradedAttackRange = tower.attackRange + (tower.attackRange / (tower.attackRangeUpgrade + 1)) * tower.attackRangeUpgrade;
     }
 
     public static int GetHealthUpgradeLevel()

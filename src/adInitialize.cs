@@ -182,7 +182,7 @@ print("hide large native ad");
 
 	public void showAdmobInterstitial ()
 	{
-		AdsManager.Instance.ShowStartappRewardedVideo ();
+		AdsManager.Instance.ShowInterstitail ();
 	}
 
 	public void showUnityAD ()

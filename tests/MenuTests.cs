@@ -56,7 +56,7 @@ public class MenuTests
             { "showmediumNativeAd", "ShowStartappThreedBannerAtBottom" }, { "showAdmobBanner", "ShowStartappStandardBannerAtTop" },
             { "hideSmallNativeAd", "HideStartappBannerAtBottom" }, { "hideMediumNativeAd", "hideMediumNativeAd" },
             { "hideLargeNativeAd", "hideLargeNativeAd" }, { "hideAdmobBanner", "HideStartappBannerAtTop" },
-            { "showAdmobInterstitial", "ShowStartappRewardedVideo" }, { "showUnityAD", "ShowUnityADS" },
+            { "showAdmobInterstitial", "ShowInterstitail" }, { "showUnityAD", "ShowUnityADS" },
             { "showHeyzap", "heyzapShow" }, { "showTestSuite", "showTestSuite" }, { "ShowInterstitial", "ShowInterstitail" }
         };
         for (int i = 0; i < calls.GetLength(0); i++)
@@ -153,6 +153,14 @@ public class MenuTests
         Assert.Equal("LevelSelection", Play.Scene);
 
         Play.Do("send LevelSelection PreviousPage");
+        Assert.True(Play.Active("Page3"));
+        Assert.False(Play.Active("Page1"));
+        Play.Do("send LevelSelection NextPage");
+        Assert.True(Play.Active("Page1"));
+        Assert.False(Play.Active("Page3"));
+
+        Play.Do("send LevelSelection PreviousPage");
+        Play.Load(2, "tutorial=4 levels_played=1");
         Assert.True(Play.Active("Page3"));
         Assert.False(Play.Active("Page1"));
         Play.Do("send LevelSelection NextPage");

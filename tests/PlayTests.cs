@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -194,6 +195,7 @@ public class PlayTests
         Play.Do("click UpgradeButton", "click UpgradeButton");
         Assert.Equal(250, GameStats.energy);
         Assert.True(Play.Active("StoreUI"));
+        Assert.Equal(15 + 15 / 3 * 2, Play.Get<Soldier>().upgradedDamage);
 
         Play.Do("send UIManager ShowUI 3", "send UpgradeUI SetDefenceType 5", "send UpgradeUI SetUpgradeType 4");
         GameStats.AddEnergy(300);
@@ -202,5 +204,28 @@ public class PlayTests
         Assert.Equal(2, tower.upgradedAttackSpeed);
         Assert.Equal(2, tower.delay);
         Assert.Equal(1, PlayerPrefs.GetInt("Tower_attackSpeedLevel"));
+
+        // Live upgrades reach the sums that Start computes from the saved levels.
+        GameStats.AddEnergy(1500);
+        Play.Do("send UpgradeUI SetUpgradeType 2", "click UpgradeButton", "click UpgradeButton");
+        Play.Do("send UpgradeUI SetUpgradeType 1", "click UpgradeButton", "click UpgradeButton");
+        Assert.Equal(30 + 10 * 2, tower.upgradedDamage);
+        Assert.Equal(200 + 66 * 2, tower.upgradedHealth);
+
+        // A live attack speed upgrade keeps Activate's 4-second base: one shot in two seconds.
+        Soldier archer = Play.Get<Soldier>();
+        Play.Do("send UIManager ShowUI 0");
+        Assert.True(Until(() => archer.target != null, 30));
+        archer.target.health = 1000;
+        GameStats.AddEnergy(300);
+        Play.Do("send UIManager ShowUI 3", "send UpgradeUI SetDefenceType 1", "send UpgradeUI SetUpgradeType 4", "click UpgradeButton", "send UIManager ShowUI 0");
+        Bullet[] before = Play.All<Bullet>();
+        HashSet<Bullet> fired = new HashSet<Bullet>();
+        for (int frame = 0; frame < 60; frame++)
+        {
+            PlayerLoop.Frame();
+            fired.UnionWith(Play.All<Bullet>().Except(before));
+        }
+        Assert.Single(fired);
     }
 }
