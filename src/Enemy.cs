@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// </summary>
 public class Enemy : MonoBehaviour {
 
-	private AudioSource audioSrouce;
+	private AudioSource audioSource;
 	public AudioClip attackSound;
 	public AudioClip deathSound;   
     public int damage = 5;
@@ -31,7 +31,7 @@ public class Enemy : MonoBehaviour {
 
 	void Start()
     {
-		audioSrouce = GetComponent<AudioSource>();
+		audioSource = GetComponent<AudioSource>();
 		// Cached before any damage so the health bar fill can be computed as a ratio.
 		startHealth = health;
 		house = GameObject.FindGameObjectWithTag("House");
@@ -79,7 +79,7 @@ public class Enemy : MonoBehaviour {
 			Destroy(gameObject, 5);
 			GameStats.AddEnergy(energy);
 			GameStats.enemiesToKill--;
-			audioSrouce.PlayOneShot(deathSound);
+			audioSource.PlayOneShot(deathSound);
 		}
 	}
 
@@ -173,7 +173,7 @@ public class Enemy : MonoBehaviour {
 		if (target != null)
 			b.GetComponent<EnemyBullet> ().SetTarget (target.chest);
 
-		audioSrouce.PlayOneShot (attackSound);
+		audioSource.PlayOneShot (attackSound);
 	}
 
 }

@@ -56,7 +56,7 @@ public class EnemySpawner : MonoBehaviour {
 		if (nextSpawnTime <= 0) {
 			nextSpawnTime = Random.Range(0.5f, 1.5f);
 			if (waves[waveIndex].totalEnemies > 0) {
-				SpwanEnemy();
+				SpawnEnemy();
 			}
 		}
 
@@ -94,7 +94,7 @@ public class EnemySpawner : MonoBehaviour {
 	/// Rolls one of ten types; an exhausted type re-rolls by recursion, so callers must ensure
 	/// totalEnemies is above zero.
 	/// </summary>
-	void SpwanEnemy()
+	void SpawnEnemy()
     {
         int n = Random.Range(1, 11);
         switch (n)
@@ -105,7 +105,7 @@ public class EnemySpawner : MonoBehaviour {
 				waves[waveIndex].totalEnemies--;
 				Instantiate(wolf, transform.position, transform.rotation);
 			}else {
-				SpwanEnemy();
+				SpawnEnemy();
 			}
 			break;
 		case 2:
@@ -114,7 +114,7 @@ public class EnemySpawner : MonoBehaviour {
 				waves[waveIndex].totalEnemies--;
 				Instantiate(rhino, transform.position, transform.rotation);
 			} else {
-				SpwanEnemy();
+				SpawnEnemy();
 			}
 			break;
 		case 3:
@@ -123,7 +123,7 @@ public class EnemySpawner : MonoBehaviour {
 				waves[waveIndex].totalEnemies--;
 				Instantiate(cheetah, transform.position, transform.rotation);
 			} else {
-				SpwanEnemy();
+				SpawnEnemy();
 			}
 			break;
 		case 4:
@@ -132,7 +132,7 @@ public class EnemySpawner : MonoBehaviour {
 				waves[waveIndex].totalEnemies--;
 				Instantiate(bear, transform.position, transform.rotation);
 			} else {
-				SpwanEnemy();
+				SpawnEnemy();
 			}
 			break;
 		case 5:
@@ -141,7 +141,7 @@ public class EnemySpawner : MonoBehaviour {
 				waves[waveIndex].totalEnemies--;
 				Instantiate(elephant, transform.position, transform.rotation);
 			} else {
-				SpwanEnemy();
+				SpawnEnemy();
 			}
 			break;
 		case 6:
@@ -150,7 +150,7 @@ public class EnemySpawner : MonoBehaviour {
 				waves[waveIndex].totalEnemies--;
 				Instantiate(wolfboss, transform.position, transform.rotation);
 			}else {
-				SpwanEnemy();
+				SpawnEnemy();
 			}
 			break;
 		case 7:
@@ -159,7 +159,7 @@ public class EnemySpawner : MonoBehaviour {
 				waves[waveIndex].totalEnemies--;
 				Instantiate(rhinoboss, transform.position, transform.rotation);
 			} else {
-				SpwanEnemy();
+				SpawnEnemy();
 			}
 			break;
 		case 8:
@@ -168,7 +168,7 @@ public class EnemySpawner : MonoBehaviour {
 				waves[waveIndex].totalEnemies--;
 				Instantiate(cheetahboss, transform.position, transform.rotation);
 			} else {
-				SpwanEnemy();
+				SpawnEnemy();
 			}
 			break;
 		case 9:
@@ -177,7 +177,7 @@ public class EnemySpawner : MonoBehaviour {
 				waves[waveIndex].totalEnemies--;
 				Instantiate(bearboss, transform.position, transform.rotation);
 			} else {
-				SpwanEnemy();
+				SpawnEnemy();
 			}
 			break;
 		case 10:
@@ -186,7 +186,7 @@ public class EnemySpawner : MonoBehaviour {
 				waves[waveIndex].totalEnemies--;
 				Instantiate(elephantboss, transform.position, transform.rotation);
 			} else {
-				SpwanEnemy();
+				SpawnEnemy();
 			}
 			break;
 

@@ -92,16 +92,16 @@ public class SpawnPointManager : MonoBehaviour {
 	}
 
 	private SpawnPoint GetPointForNameIndex (int nameIndex) {
-		List<SpawnPoint> acceptibleFreePoints = new List<SpawnPoint>();
+		List<SpawnPoint> acceptableFreePoints = new List<SpawnPoint>();
 
 		foreach (SpawnPoint point in this.freePoints) {
 			if (point.IsFree () && point.pointName == this.pointNames[nameIndex]) {
-				acceptibleFreePoints.Add (point);
+				acceptableFreePoints.Add (point);
 			}
 		}
 
-		if (acceptibleFreePoints.Count > 0) {
-			return acceptibleFreePoints [Random.Range (0, acceptibleFreePoints.Count)];
+		if (acceptableFreePoints.Count > 0) {
+			return acceptableFreePoints [Random.Range (0, acceptableFreePoints.Count)];
 		}
 		
 		return null;
