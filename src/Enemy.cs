@@ -59,7 +59,7 @@ public class Enemy : MonoBehaviour {
 		energy--;
 		health -= damage;
 		if (healthImage != null)
-			healthImage.fillAmount = (float)health / (float)startHealth;
+			healthImage.fillAmount = health / startHealth;
 		
 		if (health <= 0) {
 			
@@ -167,7 +167,7 @@ public class Enemy : MonoBehaviour {
 		if (health <= 0)
 			return;
 
-		GameObject b = Instantiate (bullet, bulletSpawner.position, bulletSpawner.rotation) as GameObject;
+		GameObject b = Instantiate (bullet, bulletSpawner.position, bulletSpawner.rotation);
 		b.GetComponent<EnemyBullet> ().damage = damage;
 
 		if (target != null)

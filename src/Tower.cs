@@ -48,7 +48,7 @@ public class Tower : MonoBehaviour
         // Integer division: damage 10 at level 2 gives 10 + (10/3)*2 = 16.
         upgradedDamage = damage + (damage / (damageUpgrade + 1)) * damageUpgrade;
         // For the tower, attack speed is a cooldown in seconds, and each level takes 1 second off.
-        upgradedAttackSpeed = (int)(attackSpeed - attackSpeedUpgrade);
+        upgradedAttackSpeed = attackSpeed - attackSpeedUpgrade;
         upgradedAttackRange = attackRange + (attackRange / (attackRangeUpgrade + 1)) * attackRangeUpgrade;
         upgradedHealth = health + (health / (healthUpgrade + 1)) * healthUpgrade;
 
@@ -64,7 +64,7 @@ public class Tower : MonoBehaviour
         {
             delay -= Time.deltaTime;
             // Cooldown bar fills from 0 to 1 as delay counts down.
-            fillImage.fillAmount = 1 - (delay / (float)upgradedAttackSpeed);
+            fillImage.fillAmount = 1 - (delay / upgradedAttackSpeed);
         }
     }
 

@@ -42,7 +42,6 @@ public bool forceShow = false;
 			Destroy (gameObject);
 		}
 		if (currentIndex == 4) {
-			int temp =PlayerPrefs.GetInt ("tutorial", currentIndex);
 			PlayerPrefs.Save ();
 		}
 

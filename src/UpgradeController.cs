@@ -200,7 +200,7 @@ public class UpgradeController : MonoBehaviour {
 		} else {
 			this.upgradeCost = 0;
 		}
-		this.costLabel.text = this.upgradeCost.ToString () + string.Empty;
+		this.costLabel.text = this.upgradeCost.ToString ();
 
 		this.image.sprite = this.images [this.imageIndex];
 	}
