@@ -65,7 +65,7 @@ public class SpawnPointManager : MonoBehaviour {
 				} else {
 					break;
 				}
-			} while (limit < 4);
+			} while (limit < pointNames.Length);
 
 			if (next != null) {
 				next.AllocateTo (soldier);

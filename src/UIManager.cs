@@ -40,14 +40,14 @@ public class UIManager : MonoBehaviour {
     public void ShowUI(int type)
     {
 		// During tutorial step 2 the Upgrade screen request advances the tutorial instead.
-		if (type == 3 && PlayerPrefs.GetInt("tutorial", 0) == 2) {
+		if (type == (int)UIType.Upgrade && PlayerPrefs.GetInt("tutorial", 0) == 2) {
 			FindObjectOfType<Tutorial>().StepForward();
 			return;
 		}
 		UIType t = (UIType)type;
-		// Integer entry point for UI button events; types 3 and 5 open over the current screen
+		// Integer entry point for UI button events; Upgrade and Pause open over the current screen
 		// without hiding it.
-		ShowUI(t, ((type != 3 && type != 5) ? true : false));
+		ShowUI(t, t != UIType.Upgrade && t != UIType.Pause);
 	}
 
 
