@@ -124,10 +124,10 @@ public class Enemy : MonoBehaviour {
 			animator.SetBool ("run", true);
 			animator.SetBool ("attack", false);
 
-			Vector3 targetposition = target.transform.position - transform.position;
+			Vector3 dir = target.transform.position - transform.position;
 			// Flattened so the enemy turns only around the vertical axis.
-			targetposition.y = 0;
-			Quaternion rotation = Quaternion.LookRotation (targetposition);
+			dir.y = 0;
+			Quaternion rotation = Quaternion.LookRotation (dir);
 			rotation.eulerAngles = new Vector3 (rotation.eulerAngles.x, rotation.eulerAngles.y, rotation.eulerAngles.z);
 			transform.rotation = Quaternion.Slerp (transform.rotation, rotation, Time.deltaTime * rotationDamping);
 			transform.Translate (Vector3.forward * speed * Time.deltaTime);
@@ -137,9 +137,9 @@ public class Enemy : MonoBehaviour {
 			animator.SetBool ("run", false);
 			animator.SetBool ("attack", true);
 
-			Vector3 targetposition = target.transform.position - transform.position;
-			targetposition.y = 0;
-			Quaternion rotation = Quaternion.LookRotation (targetposition);
+			Vector3 dir = target.transform.position - transform.position;
+			dir.y = 0;
+			Quaternion rotation = Quaternion.LookRotation (dir);
 			rotation.eulerAngles = new Vector3 (rotation.eulerAngles.x, rotation.eulerAngles.y, rotation.eulerAngles.z);
 			transform.rotation = Quaternion.Slerp (transform.rotation, rotation, Time.deltaTime * rotationDamping);
 		
@@ -147,9 +147,9 @@ public class Enemy : MonoBehaviour {
 			
 			animator.SetBool ("run", true);
 			animator.SetBool ("attack", false);
-			Vector3 targetposition = house.transform.position - transform.position;
-			targetposition.y = 0;
-			Quaternion rotation = Quaternion.LookRotation (targetposition);
+			Vector3 dir = house.transform.position - transform.position;
+			dir.y = 0;
+			Quaternion rotation = Quaternion.LookRotation (dir);
 			rotation.eulerAngles = new Vector3 (rotation.eulerAngles.x, rotation.eulerAngles.y, rotation.eulerAngles.z);
 			transform.rotation = Quaternion.Slerp (transform.rotation, rotation, Time.deltaTime * rotationDamping);
 			transform.Translate (Vector3.forward * speed * Time.deltaTime);

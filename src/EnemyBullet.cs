@@ -20,8 +20,8 @@ public class EnemyBullet : MonoBehaviour {
     void Update()
     {
 		if (target != null) {
-			Vector3 position = target.transform.position - transform.position;
-			Quaternion rotation = Quaternion.LookRotation (position);
+			Vector3 dir = target.transform.position - transform.position;
+			Quaternion rotation = Quaternion.LookRotation (dir);
 			rotation.eulerAngles = new Vector3 (rotation.eulerAngles.x, rotation.eulerAngles.y, rotation.eulerAngles.z);
 			transform.rotation = Quaternion.Slerp (transform.rotation, rotation, Time.deltaTime * rotationDamping);
 		}
@@ -32,9 +32,9 @@ public class EnemyBullet : MonoBehaviour {
 
 	void LookAtTarget()
     {
-		Vector3 t = target.transform.position - transform.position;
-		t.y = 0;
-		transform.rotation = Quaternion.LookRotation(t);
+		Vector3 lookDir = target.transform.position - transform.position;
+		lookDir.y = 0;
+		transform.rotation = Quaternion.LookRotation(lookDir);
 	}
 
 
